@@ -1,0 +1,316 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using System.Windows.Controls;
+using ELMEDEX_Business;
+
+using System.ComponentModel;
+
+namespace SelroZa
+{
+    public partial class winGeometry : Window
+    {
+        #region Declaration and instantiation
+        enum ShowPile
+        {
+            Value,
+            Coord,
+            Both
+        }
+        ShowPile _isShowValue;
+        SolidColorBrush _forecolor;
+        bool isClosed = true;
+        int _msgcheck1;
+        #endregion
+
+        #region Constructor
+        public winGeometry()
+        {
+            InitializeComponent();
+            // The plan is drawn in the constructor, before any caller has set MyCaller, and the
+            // first pass uses the default ShowPile.Value.
+            DrawGeometry();
+            this.Title = clsSerialize.GetTitle(clsCommon.File);
+        }
+        #endregion
+
+        #region Properties
+        public string MyCaller { get; set; }
+        #endregion
+
+        #region Draw
+        private void DrawLine(Point x, Point y, SolidColorBrush brush)
+        {
+            Line line = new Line
+            {
+                X1 = x.X,
+                Y1 = x.Y,
+                X2 = y.X,
+                Y2 = y.Y,
+                Stroke = brush,
+                StrokeThickness = 1
+            };
+
+            // The axes go into the grid's second row, not into the canvas, so clearing the canvas
+            // keeps them. Each redraw adds another pair of lines on top.
+            Grid.SetRow(line, 1);
+            Grid.SetColumn(line, 0);
+            grdGeometry.Children.Add(line);
+            return;
+        }
+        
+        #region DrawEllipse
+        
+        
+        private void DrawEllipse(double top, double left, string x, string y = "")  //draw pile number
+        {
+            Ellipse ellipse = new Ellipse();
+            ellipse.Height = 4 * 3;
+            ellipse.Width = 4 * 3;
+            ellipse.StrokeThickness = 5;
+            ellipse.Stroke = _forecolor;
+            ellipse.Fill = _forecolor;
+            // The dot is 12 px wide but is offset by only 5 px, so its centre sits 1 px right of
+            // and below the pile point.
+            Canvas.SetTop(ellipse, top - 5);
+            Canvas.SetLeft(ellipse, left - 5);
+            cvGeometry.Children.Add(ellipse);
+            // y is appended with no separator, so a "Both" label reads "(n)(x,y)".
+            string pileNumber = string.Format("{0}{1}", x, y); //show pile number, if radio button is checked 
+            TextBlock txt = new TextBlock
+            {
+                Text = pileNumber,
+                Foreground = Brushes.Black,
+            };
+            Canvas.SetTop(txt, top + 2);
+            Canvas.SetLeft(txt, left + 8);
+            cvGeometry.Children.Add(txt);
+        }
+        #endregion
+        
+        private void DrawGeometry()             // draw pile plan geometry
+        {
+            double screenWidth = 0;
+            double screenHeight = 0;
+            double centerY = 0;
+            double centerX = 0;
+            double scaledScreenWidth = 0;
+            double pileX = 0;
+            double pileY = 0;
+            int analType = clsCommon.AnalType;
+            double absMax = 0;
+
+            int pilecount = clsCommon.Pile.ListPiles.Count;
+            double[] piletmpx = new double[pilecount];
+            double[] piletmpy = new double[pilecount];
+            for (int st = 0; st < pilecount; st++)
+            {
+                piletmpx[st] = clsCommon.Pile.ListPiles.ElementAt(st).XCordinate;
+                if (Math.Abs(piletmpx[st]) > absMax)
+                {
+                    absMax = Math.Abs(piletmpx[st]);
+                }
+                piletmpy[st] = clsCommon.Pile.ListPiles.ElementAt(st).YCordinate;
+                if (Math.Abs(piletmpy[st]) > absMax)
+                {
+                    absMax = Math.Abs(piletmpy[st]);
+                }
+
+            }
+
+            // Doubling turns the largest distance from the origin into a full span, because the
+            // plot is centred on the axes.
+            absMax *= 2;
+            screenWidth = 575;
+            screenHeight = 522;
+            // Despite the names, centerY is the horizontal centre (287.5) and centerX the vertical
+            // centre (261). Both are fixed, so the plan does not rescale when the window is
+            // resized.
+            centerY = screenWidth / 2;
+            centerX = screenHeight / 2;
+
+            scaledScreenWidth = screenWidth - 100;
+            // Half the plot width (475 px) spans twice the largest absolute coordinate, so the
+            // farthest pile lands 237.5 px from the axis. Example: a largest coordinate of 3 gives
+            // absMax 6 and a ratio of about 79.2 px per unit. If every pile sits at the origin,
+            // absMax stays 0 and the ratio is infinite.
+            double pileScaleRatio = scaledScreenWidth / absMax; // piles x scale
+
+            _forecolor = Brushes.Black;
+            DrawLine(new Point(0, centerX), new Point(screenWidth, centerX), _forecolor); // draw x axis
+            DrawLine(new Point(centerY, 0), new Point(centerY, screenHeight), _forecolor);
+            int tmppos = 0;
+            for (int i = 0; i < pilecount; i++)                //use pile coordinate
+            {
+                _forecolor = Brushes.Blue;
+                if (analType > 0)
+                {
+                    //Dynamics
+                    if (clsCommon.Pile.NoPiles * 2 == clsCommon.PilerersTmp.PileLoad.Count) //input file version distinctuality
+                        tmppos = pilecount + i;
+                    else
+                        tmppos = i;
+
+                    //In some serialized,will have compute error,fixed issue
+                    string tmpLoad = "0";
+                    // A missing entry leaves tmpLoad at "0", so the pile is drawn as not
+                    // overstressed rather than stopping the drawing.
+                    try
+                    {
+                        tmpLoad = clsCommon.PilerersTmp.PileLoad.ElementAt(tmppos);
+                    }
+                    catch
+                    {
+                    }
+                    // Only a flag of exactly 1 marks a pile red. A value that is not an integer
+                    // string makes Convert throw here, outside the try block.
+                    if (Convert.ToInt32(tmpLoad) == 1)
+                    {
+                        _forecolor = Brushes.Red;
+                        if (analType > 0)
+                        {
+                            // _msgcheck1 is never reset, so the warning shows at most once per
+                            // window, even though each label option redraws the plan.
+                            if (_msgcheck1 == 0)
+                            {
+                                MessageBox.Show("Any Piles indicated in Red are overstressed.", "SELROZA Message");
+                                _msgcheck1 = 1;
+                            }
+                        }
+                    }
+                }
+
+
+                double tmpX = Math.Abs(piletmpx[i]) * pileScaleRatio;
+                double tmpY = Math.Abs(piletmpy[i]) * pileScaleRatio;
+                if (piletmpx[i] >= 0)
+                    pileX = centerY + tmpX;
+                if (piletmpx[i] < 0)
+                    pileX = centerY - tmpX;
+                // Screen Y grows downward, so positive plan Y is drawn above the horizontal axis
+                // and negative Y below it.
+                if (piletmpy[i] > 0)
+                    pileY = centerX - tmpY;
+                if (piletmpy[i] == 0)
+                    pileY = centerX - tmpY;
+                if (piletmpy[i] < 0)
+                    pileY = centerX + tmpY;
+
+                if (_isShowValue == ShowPile.Value) //Show pile value
+                    DrawEllipse(pileY, pileX, (i + 1).ToString());
+                else if (_isShowValue == ShowPile.Coord) // Show pile coordinate
+                    DrawEllipse(pileY, pileX, piletmpx[i] + "," + piletmpy[i]);
+                else if (_isShowValue == ShowPile.Both) //Show pile value and coordinate
+                    DrawEllipse(pileY, pileX, string.Format("({0})", (i + 1)), string.Format("({0})", (piletmpx[i] + "," + piletmpy[i])));
+                // The next pile starts from blue again, so this colour is always overwritten
+                // before it is used.
+                _forecolor = Brushes.Cyan;
+            }
+            
+        }
+        #endregion
+        
+        #region Event
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            try
+            {
+                // isClosed is cleared by Return so that leaving through the menu closes only this
+                // window without asking to quit the application.
+                if (isClosed == true)
+                {
+                    MessageBoxResult mbr = MessageBox.Show("Do you want to exit the SELROZA Application?", "SELROZA Message", MessageBoxButton.YesNo);
+                    if (mbr == MessageBoxResult.No)
+                        e.Cancel = true;
+                    else
+                    {
+                        Application.Current.Shutdown();
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+        
+        private void mnuReturn_Click(object sender, RoutedEventArgs e)  // return to main menu
+        {
+            isClosed = false;
+            Window aWindow = null;
+            try
+            {
+                if (!string.IsNullOrEmpty(MyCaller))
+                {
+                    if (MyCaller.Equals("windesigninput"))
+                    {
+                        aWindow = new winDesignInput();
+                    }
+                    else if (MyCaller.Equals("winpilegeneration"))
+                    {
+                        aWindow = new winPileGeneration();
+                    }
+
+                    else if (MyCaller == "winanalysisreport")
+                    {
+                        aWindow = new winAnalysisReport();
+                    } 
+                    else if (MyCaller == "MainWindow")
+                    {
+                        aWindow = new MainWindow();
+                    }
+
+                }
+                // If MyCaller is empty or not one of the known names, aWindow stays null. The call
+                // then throws into the empty catch, and this window stays open.
+                aWindow.Show();
+                Close();
+            }
+            catch
+            {
+            }
+            finally
+            { MyCaller = "";
+            aWindow = null;
+            }
+        }
+
+        private void mnuValue_Click(object sender, RoutedEventArgs e)
+        {
+            mnuValue.IsChecked = true;
+            mnuCoordinates.IsChecked = false;
+            mnuShowBoth.IsChecked = false;
+            _isShowValue = ShowPile.Value;
+            // Only the canvas is cleared, so the pile dots and labels are rebuilt while the axes
+            // in the grid persist.
+            cvGeometry.Children.Clear();
+            DrawGeometry();
+        }
+
+        private void mnuCoordinates_Click(object sender, RoutedEventArgs e)
+        {
+            mnuCoordinates.IsChecked = true;
+            mnuValue.IsChecked = false;
+            mnuShowBoth.IsChecked = false;
+            _isShowValue = ShowPile.Coord;
+            cvGeometry.Children.Clear();
+            DrawGeometry();
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+        private void mnuShowBoth_Click(object sender, RoutedEventArgs e)
+        {
+            mnuShowBoth.IsChecked = true;
+            mnuValue.IsChecked = false;
+            mnuCoordinates.IsChecked = false;
+            _isShowValue = ShowPile.Both;
+            cvGeometry.Children.Clear();
+            DrawGeometry();
+        }
+        #endregion
+    }
+}
