@@ -236,7 +236,7 @@ namespace ELMEDEX_Business
             NDIAM[2]  = isfps ? .625 : 19.5;
             NDIAM[3]  = isfps ? .75 : 25.2;
             NDIAM[4]  = isfps ? .875 : 29.9;
-            NDIAM[5]  = isfps ? .1 : 35.7;
+            NDIAM[5]  = isfps ? 1.0 : 35.7;
             NDIAM[6]  = isfps ? 1.12 : 43.7;
             NDIAM[7]  = isfps ? 1.27 : 56.4;
             NDIAM[8]  = isfps ? 1.41 : 0;
@@ -3095,7 +3095,7 @@ namespace ELMEDEX_Business
                     {
                         nbarx = NDESG[ibar - 1];
                     }
-                    if (lowX < areax)
+                    if (area1 < areax)
                     {
                         areax = area1;
                     }
@@ -3128,7 +3128,7 @@ namespace ELMEDEX_Business
                     {
                         nbary = NDESG[ibar - 1];
                     }
-                    if (lowY < areay)
+                    if (area2 < areay)
                     {
                         areay = area2;
                     }
@@ -3435,9 +3435,9 @@ namespace ELMEDEX_Business
 			{
                 ReportResult.OutputWarning = "PILE CAP DIMENSION ALONG Y AXIS NOT SUFFICIENT FOR DEVELOPMENT LENGTH OF BAR. TRY SMALLER BAR SIZE OR PROVIDE HOOKED ENDS";
 			}
-            // Concrete volume is cubic inches divided by 1726 to give roughly cubic feet. FPS then
+            // Concrete volume is cubic inches divided by 1728 to give cubic feet. FPS then
             // divides by 27 for cubic yards, and SI multiplies by 0.02832 for cubic metres.
-            double volr1 = (xlen * ylen * dd) / 1726d;
+            double volr1 = (xlen * ylen * dd) / 1728d;
 
             if (this.unit == "FPS")
             {
@@ -3452,8 +3452,8 @@ namespace ELMEDEX_Business
             double nbaryy2 = this.ylen * this.areay;
             // Steel weight is bar area times cap length converted to cubic feet, at 490 lb per
             // cubic foot. SI multiplies by 0.4536 to give kilograms.
-            nbarxx2 = (nbarxx2 / 1726.0d) * 490.0d;
-            nbaryy2 = (nbaryy2 / 1726.0d) * 490.0d;
+            nbarxx2 = (nbarxx2 / 1728.0d) * 490.0d;
+            nbaryy2 = (nbaryy2 / 1728.0d) * 490.0d;
             double pcb = nbarxx2 + nbaryy2;
 
             if (unit == "SI")

@@ -80,9 +80,7 @@ namespace ELMEDEX_Business
         {
             System.Runtime.Serialization.IFormatter serializer = new BinaryFormatter();
 
-            // OpenOrCreate does not truncate, so saving a shorter object over a longer file leaves
-            // old bytes at the end.
-            using (var stream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
+            using (var stream = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
                 serializer.Serialize(stream, this);
             }
