@@ -1,143 +1,88 @@
 using System;
 using System.Linq;
 using System.Windows;
-using ELMEDEX_Business;
 using System.Windows.Controls;
+using ELMEDEX_Business;
+using Microsoft.Win32;
+
 namespace SelroZa
 {
     /// <summary>
-    /// Interaction logic for winDesignInput.xaml
+    /// The Analysis Input screen: title, units, pile count, loads, moments and pile capacity, and
+    /// the menus that open, save and move on to the other screens.
     /// </summary>
-    public partial class winDesignInput : Window
+    public partial class MainWindow : Window
     {
-        #region DLL Imports
-        /// <summary>
-        /// GWL_STYLE selects the window style word, and WS_SYSMENU is the style bit for the
-        /// title-bar system menu and close button.
-        /// </summary>
-        private const int GWL_STYLE = -16;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetWindowLong", SetLastError = true)]
-        private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
-
-        private const int WS_SYSMENU = 0x00080000;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        private static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
-        #endregion DLL Imports
         /// <summary>
         /// True means a close came from the user and asks for exit confirmation. The menu handlers
         /// clear it before closing so they can switch screens without quitting.
         /// </summary>
         private bool isClosed = true;
-        clsSerialize serialize = new clsSerialize();
-        public winDesignInput()
+        clsSerialize serialize;
+
+        public MainWindow()
         {
             InitializeComponent();
-            LoadDefault();
-            Title = clsSerialize.GetTitle(clsCommon.File);
-            SetMenu(false, System.Windows.Media.Brushes.White);
+            if (clsCommon.Pile == null)
+                clsCommon.Pile = new clsSerialize { SystemOfUnit = "FPS", FileDate = DateTime.Today };
+            LoadData();
         }
-        private void SetMenu(bool value, System.Windows.Media.SolidColorBrush brush)
-        {
-            clsCommon.IsFormComplete = value;
-        }
+
         /// <summary>
-        /// Complete means all eight text boxes are non-empty. Pile shape is always set, so it is
-        /// not checked. This runs on mouse move, not on each edit.
+        /// The plan of the piles, returning to caller, or null after saying that there is nothing
+        /// to draw: a list whose piles all sit at (0,0) counts as having no coordinates.
         /// </summary>
-        private void CheckForCompletion()
+        internal static winGeometry GeometryFor(string caller)
         {
-            if (!String.IsNullOrEmpty(txtColumnX.Text) &&
-                !String.IsNullOrEmpty(txtColumnY.Text) &&
-                !String.IsNullOrEmpty(txtConcrete.Text) &&
-                !String.IsNullOrEmpty(txtEdgeDistance.Text) &&
-                !String.IsNullOrEmpty(txtMinDepth.Text) &&
-                !String.IsNullOrEmpty(txtPileDiameter.Text) &&
-                !String.IsNullOrEmpty(txtReberCover.Text) &&
-                !String.IsNullOrEmpty(txtSteelYield.Text))
-                SetMenu(true, System.Windows.Media.Brushes.Black);
+            if (clsCommon.Pile.ListPiles == null || !clsCommon.Pile.ListPiles.Any(p => p.XCordinate != 0 || p.YCordinate != 0))
+            {
+                MessageBox.Show("No coordinates are provided", "SELROZA Error");
+                return null;
+            }
+            winGeometry winPileGeo = new winGeometry();
+            winPileGeo.MyCaller = caller;
+            return winPileGeo;
+        }
+
+        /// <summary>
+        /// Asks whether to quit: No cancels the close, Yes shuts down the whole application, since
+        /// App uses explicit shutdown.
+        /// </summary>
+        internal static void AskExit(System.ComponentModel.CancelEventArgs e)
+        {
+            if (MessageBox.Show("Do you want to exit the SELROZA Application?", "SELROZA Message", MessageBoxButton.YesNo) == MessageBoxResult.No)
+                e.Cancel = true;
             else
-                SetMenu(false, System.Windows.Media.Brushes.White);
+                Application.Current.Shutdown();
         }
-        private void LoadDefault()
+
+        private void LoadData()
         {
-            try
-            {
-                serialize = clsCommon.Pile;
-                // Any unit system other than "FPS" (any case) is treated as metric. A null value
-                // throws into the empty catch, which leaves the XAML labels and no defaults.
-                bool blnUnit = serialize.SystemOfUnit.ToUpper().Equals("FPS");
-                if (lblMinDepthUnit != null)
-                    lblMinDepthUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblPileDiameterUnit != null)
-                    lblPileDiameterUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblConcreteUnit != null)
-                    lblConcreteUnit.Content = blnUnit ? "PSI" : "MPa";
-                if (lblSteelYieldUnit != null)
-                    lblSteelYieldUnit.Content = blnUnit ? "PSI" : "MPa";
-                if (lblColumnXUnit != null)
-                    lblColumnXUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblColumnYUnit != null)
-                    lblColumnYUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblReberCoverUnit != null)
-                    lblReberCoverUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblEdgeDistanceUnit != null)
-                    lblEdgeDistanceUnit.Content = blnUnit ? "Inches" : "MM";
-                // Circular is set before LoadData, which may switch it to No.
-                optIsCircularYes.IsChecked = true;
-                LoadData();
-                // Defaults apply only to a new, incomplete design. Column sizes and edge distance
-                // get none, so the user must enter them. Example: 12 in is 304.8 mm, shown as 305;
-                // 3000 psi is about 20.7 MPa, shown as 21.
-                if (!clsCommon.IsFormComplete && !clsCommon.IsOpen)
-                {
-                    if (blnUnit)
-                    {
-                        txtMinDepth.Text = "12";
-                        txtPileDiameter.Text = "8";
-                        txtConcrete.Text = "3000";
-                        txtSteelYield.Text = "60000";
-                        txtReberCover.Text = "10";
-                    }
-                    else
-                    {
-                        txtMinDepth.Text = "305";
-                        txtPileDiameter.Text = "204";
-                        txtConcrete.Text = "21";
-                        txtSteelYield.Text = "413";
-                        txtReberCover.Text = "250";
-                    }
-                }
-            }
-            catch { }
+            serialize = clsCommon.Pile;
+            Title = clsSerialize.GetTitle(clsCommon.File);
+            txtTitle.Text = serialize.Title;
+            // Any unit system other than "FPS" (any case) is metric, as in winDesignInput.
+            if ("FPS".Equals(serialize.SystemOfUnit, StringComparison.OrdinalIgnoreCase))
+                optFPS.IsChecked = true;
+            else
+                optSI.IsChecked = true;
+            // Zero count and capacity load as empty text so that ValidateText does not reject them.
+            txtNoPiles.Text = serialize.NoPiles > 0 ? serialize.NoPiles.ToString() : "";
+            txtWCapacity.Text = serialize.WCapacity > 0 ? serialize.WCapacity.ToString() : "";
+            txtWDeadLoad.Text = serialize.WDeadLoad.ToString();
+            txtWLiveLoad.Text = serialize.WLiveLoad.ToString();
+            txtWRoofLiveLoad.Text = serialize.WRoofLiveLoad.ToString();
+            txtWWindLoad.Text = serialize.WWindLoad.ToString();
+            txtBXDeadLoad.Text = serialize.BXDeadLoad.ToString();
+            txtBXLiveLoad.Text = serialize.BXLiveLoad.ToString();
+            txtBXRoofLiveLoad.Text = serialize.BXRoofLiveLoad.ToString();
+            txtBXWindLoad.Text = serialize.BXWindLoad.ToString();
+            txtBYDeadLoad.Text = serialize.BYDeadLoad.ToString();
+            txtBYLiveLoad.Text = serialize.BYLiveLoad.ToString();
+            txtBYRoofLiveLoad.Text = serialize.BYRoofLiveLoad.ToString();
+            txtBYWindLoad.Text = serialize.BYWindLoad.ToString();
         }
-        /// <summary>
-        /// Empty text passes so a field can be cleared. Clearing a bad value fires TextChanged
-        /// again with empty text, and that call returns at the first check.
-        /// </summary>
-        private void ValidateText(TextBox txt)
-        {
-            if (String.IsNullOrEmpty(txt.Text))
-                return;
-            double result;
-            // TryParse follows the current culture, so the decimal separator depends on the user's
-            // locale.
-            if (!double.TryParse(txt.Text, out result))
-            {
-                txt.Text = "";
-                MessageBox.Show("The required input must be a number", "SELROZA Error");
-                txt.Focus();
-                return;
-            }
-            else if (result <= 0)
-            {
-                txt.Text = "";
-                MessageBox.Show("Invalid Value", "SELROZA Error");
-                txt.Focus();
-                return;
-            }
-        }
+
         /// <summary>
         /// A failure at any field stops the copy there and skips publishing to clsCommon.Pile.
         /// </summary>
@@ -145,193 +90,198 @@ namespace SelroZa
         {
             try
             {
-                serialize.XColDimension = Converter.ToDouble(txtColumnX.Text);
-                serialize.YColDimension = Converter.ToDouble(txtColumnY.Text);
-                serialize.ConcreteStrength = Converter.ToDouble(txtConcrete.Text);
-                serialize.EdgeDistance = Converter.ToDouble(txtEdgeDistance.Text);
-                serialize.PileCap = Converter.ToDouble(txtMinDepth.Text);
-                serialize.PileDiameter = Converter.ToDouble(txtPileDiameter.Text);
-                serialize.RebarDistance = Converter.ToDouble(txtReberCover.Text);
-                serialize.SteelStrength = Converter.ToDouble(txtSteelYield.Text);
-                // The shape is stored as 'y' or 'n'. LoadData compares in lower case, so 'Y' also
-                // reads as circular.
-                if (optIsCircularYes.IsChecked.Value)
-                    serialize.IsCircular = 'y';
-                else
-                    serialize.IsCircular = 'n';
+                serialize.Title = txtTitle.Text;
+                serialize.SystemOfUnit = optFPS.IsChecked.Value ? "FPS" : "SI";
+                serialize.NoPiles = (short)Converter.ToDouble(txtNoPiles.Text);
+                serialize.WCapacity = Converter.ToDouble(txtWCapacity.Text);
+                serialize.WDeadLoad = Converter.ToDouble(txtWDeadLoad.Text);
+                serialize.WLiveLoad = Converter.ToDouble(txtWLiveLoad.Text);
+                serialize.WRoofLiveLoad = Converter.ToDouble(txtWRoofLiveLoad.Text);
+                serialize.WWindLoad = Converter.ToDouble(txtWWindLoad.Text);
+                serialize.BXDeadLoad = Converter.ToDouble(txtBXDeadLoad.Text);
+                serialize.BXLiveLoad = Converter.ToDouble(txtBXLiveLoad.Text);
+                serialize.BXRoofLiveLoad = Converter.ToDouble(txtBXRoofLiveLoad.Text);
+                serialize.BXWindLoad = Converter.ToDouble(txtBXWindLoad.Text);
+                serialize.BYDeadLoad = Converter.ToDouble(txtBYDeadLoad.Text);
+                serialize.BYLiveLoad = Converter.ToDouble(txtBYLiveLoad.Text);
+                serialize.BYRoofLiveLoad = Converter.ToDouble(txtBYRoofLiveLoad.Text);
+                serialize.BYWindLoad = Converter.ToDouble(txtBYWindLoad.Text);
                 clsCommon.Pile = serialize;
             }
             catch { }
         }
-        private void LoadData()
+
+        /// <summary>
+        /// Empty text passes so a field can be cleared. The pile count must be a whole number;
+        /// count and capacity must be above zero, while loads and moments (allowZero) may be zero or
+        /// negative, so a lone minus sign passes while one is typed.
+        /// </summary>
+        private void ValidateText(TextBox txt, bool allowZero)
         {
-            try
+            if (String.IsNullOrEmpty(txt.Text) || (allowZero && txt.Text == "-"))
+                return;
+            double result;
+            bool isNumber = double.TryParse(txt.Text, out result);
+            short count;
+            if (txt == txtNoPiles)
+                isNumber = short.TryParse(txt.Text, out count);
+            if (!isNumber)
             {
-                // PileCap above zero marks saved data; otherwise the boxes stay empty for the
-                // defaults. Zero values load as empty text so that the TextChanged validation does
-                // not reject them with a message box.
-                if (serialize != null && serialize.PileCap > 0)
-                {
-                    txtColumnX.Text = serialize.XColDimension > 0 ? serialize.XColDimension.ToString() : "";
-                    txtColumnY.Text = serialize.YColDimension > 0 ? serialize.YColDimension.ToString() : "";
-                    txtConcrete.Text = serialize.ConcreteStrength > 0 ? serialize.ConcreteStrength.ToString() : "";
-                    txtEdgeDistance.Text = serialize.EdgeDistance > 0 ? serialize.EdgeDistance.ToString() : "";
-                    txtMinDepth.Text = serialize.PileCap > 0 ? serialize.PileCap.ToString() : "";
-                    txtPileDiameter.Text = serialize.PileDiameter > 0 ? serialize.PileDiameter.ToString() : "";
-                    txtReberCover.Text = serialize.RebarDistance > 0 ? serialize.RebarDistance.ToString() : "";
-                    txtSteelYield.Text = serialize.SteelStrength > 0 ? serialize.SteelStrength.ToString() : "";
-                    if (serialize.IsCircular.ToString().ToLower().Equals("y"))
-                        optIsCircularYes.IsChecked = true;
-                    else
-                        optIsCircularNo.IsChecked = true;
-                }
+                txt.Text = "";
+                MessageBox.Show("The required input must be a number", "SELROZA Error");
+                txt.Focus();
             }
-            catch { }
-        }
-        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
-        {
-            // When isClosed is set, answering No cancels the close. Yes shuts down the whole
-            // application, since App uses explicit shutdown.
-            base.OnClosing(e);
-            try
-            { 
-            if (isClosed)
+            else if (!allowZero && result <= 0)
             {
-                MessageBoxResult result = MessageBox.Show("Do you want to exit the SELROZA Application?", "SELROZA Message", MessageBoxButton.YesNo);
-                if (result == MessageBoxResult.No)
-                    e.Cancel = true;
-                else                    
-                    Application.Current.Shutdown();     
+                txt.Text = "";
+                MessageBox.Show("Invalid Value", "SELROZA Error");
+                txt.Focus();
             }
-            }
-            catch { }
         }
+
         private void txtValidate_TextChanged(object sender, TextChangedEventArgs e)
         {
-           try{ 
-            // The cast assumes this handler is attached only to TextBoxes. The catch swallows any
-            // failure.
-            TextBox txt = (TextBox)sender;
-            ValidateText(txt);
-            }
-            catch { }
+            ValidateText((TextBox)sender, false);
         }
-        private void Window_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            CheckForCompletion();
-        }
-        private void mnuAnalysis_Click(object sender, RoutedEventArgs e)
-        {
-            // Cleared first so that this.Close() below skips the exit prompt.
-            isClosed = false;
-            // The analysis screen checks only column X, column Y and edge distance here.
-            if (String.IsNullOrEmpty(txtColumnX.Text) ||
-                String.IsNullOrEmpty(txtColumnY.Text) ||
-                String.IsNullOrEmpty(txtEdgeDistance.Text))
-            {
-                MessageBox.Show("Required Inputs are not entered to show Analysis screen", "SELROZA Error");
-                return;
-            }
-            clsCommon.AnalType = 2;
-            winAnalysisReport winAD = null;
-            try
-            {
-                // Inputs are published to clsCommon.Pile before the next window is built, so that
-                // window sees the current values.
-                FillSaveData();
-                winAD = new winAnalysisReport();
-                winAD.Show();
-                this.Close();
-                return;
-            }
-            catch { }
-            finally
-            {
-                winAD = null;
-            }
-        }
-        private void mnuAnalysisInput_Click(object sender, RoutedEventArgs e)
-        {
-            isClosed = false;
-            MainWindow winAIDesignInput = null;
-            try
-            {
-                FillSaveData();
-                winAIDesignInput = new MainWindow();
-                winAIDesignInput.Show();
-                this.Close();
-            }
-            catch { }
-            finally { winAIDesignInput = null; }
-        }
-        private void Window_Unloaded(object sender, RoutedEventArgs e)
-        {
-            serialize = null;
-        }
-        private void mnuView_Click(object sender, RoutedEventArgs e)
-        {
-            isClosed = false;
-            winGeometry winPileGeo = new winGeometry();
-            try
-            {
-                // A list whose piles all sit at (0,0) counts as having no coordinates.
-                if (clsCommon.Pile.ListPiles != null)
-                    if (clsCommon.Pile.ListPiles.Where(p => p.XCordinate != 0 || p.YCordinate != 0).Any())
-                    {
-                        FillSaveData();
-                        winPileGeo.Show();
-                        winPileGeo.MyCaller = "windesigninput";
-                        this.Close();
-                        return;
-                    }
-                MessageBox.Show("No coordinates are provided", "SELROZA Error");
-            }
-            catch { }
-            finally
-            {
-                winPileGeo = null;
-            }
-        }
-        private void mnuHelp_Click(object sender, RoutedEventArgs e)
-        {
-        }
-        private void Window_Loaded(object sender, RoutedEventArgs e)
-        {
-        }
-        private void txtMinDepth_GotFocus(object sender, RoutedEventArgs e)
-        {
-            e.Handled = false;
-        }
-        /// <summary>
-        /// Selecting all on focus means typed input replaces the value instead of appending to it.
-        /// </summary>
-        private void TextBox_GotKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e)
-        {
-            TextBox txtSender = (TextBox)sender;
-            txtSender.SelectAll();
-        }
-        private void TextBox_GotMouseCapture(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            TextBox txtSender = (TextBox)sender;
-            txtSender.SelectAll();
-        }
-        private void opt_Checked(object sender, RoutedEventArgs e)
-        {
 
+        private void txtLoad_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            ValidateText((TextBox)sender, true);
         }
+
+        private void optUnit_Checked(object sender, RoutedEventArgs e)
+        {
+            bool blnUnit = optFPS.IsChecked == true;
+            lblAxialUnit.Content = blnUnit ? "Axial (Kips)" : "Axial (KN)";
+            lblMomentXUnit.Content = blnUnit ? "About X (Kip-ft)" : "About X (KN-m)";
+            lblMomentYUnit.Content = blnUnit ? "About Y (Kip-ft)" : "About Y (KN-m)";
+            lblCapacityUnit.Content = blnUnit ? "Kips" : "KN";
+        }
+
+        private void optUnit_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            clsCommon.IsValueChanged = true;
+        }
+
         /// <summary>
-        /// Any key, including navigation keys, marks the design as changed.
+        /// Any key, including navigation keys, marks the input as changed.
         /// </summary>
         private void txt_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             clsCommon.IsValueChanged = true;
         }
+
         /// <summary>
-        /// Clicking the option that is already checked also marks the design as changed.
+        /// Selecting all on focus means typed input replaces the value instead of appending to it.
         /// </summary>
-        private void optIsCircular_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void TextBox_GotKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e)
         {
-            clsCommon.IsValueChanged = true;
+            ((TextBox)sender).SelectAll();
+        }
+
+        private void TextBox_GotMouseCapture(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            ((TextBox)sender).SelectAll();
+        }
+
+        private void SaveFile()
+        {
+            if (String.IsNullOrEmpty(clsCommon.File))
+            {
+                SaveFileDialog dialog = new SaveFileDialog();
+                if (dialog.ShowDialog(this) != true)
+                    return;
+                clsCommon.File = dialog.FileName;
+            }
+            try
+            {
+                clsCommon.Pile.Serialize(clsCommon.File);
+                clsCommon.IsValueChanged = false;
+                Title = clsSerialize.GetTitle(clsCommon.File);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The file could not be saved: " + ex.Message, "SELROZA Error");
+            }
+        }
+
+        private void mnuOpen_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            if (clsCommon.IsValueChanged &&
+                MessageBox.Show("Do you want to save the changes?", "SELROZA Message", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                SaveFile();
+            OpenFileDialog dialog = new OpenFileDialog();
+            if (dialog.ShowDialog(this) != true)
+                return;
+            try
+            {
+                clsCommon.Pile = new clsSerialize().DeSerialize(dialog.FileName);
+            }
+            catch
+            {
+                MessageBox.Show("The file could not be opened", "SELROZA Error");
+                return;
+            }
+            clsCommon.File = dialog.FileName;
+            clsCommon.IsOpen = true;
+            clsCommon.IsValueChanged = false;
+            LoadData();
+        }
+
+        private void mnuSave_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            SaveFile();
+        }
+
+        private void mnuExit_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Shows the next screen, then closes this one without the exit prompt.
+        /// </summary>
+        private void ShowNext(Window next)
+        {
+            next.Show();
+            isClosed = false;
+            Close();
+        }
+
+        private void mnuPileCoordinates_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            ShowNext(new winPileGeneration());
+        }
+
+        private void mnuDesignInput_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            ShowNext(new winDesignInput());
+        }
+
+        private void mnuAnalysis_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            clsCommon.AnalType = 1;
+            ShowNext(new winAnalysisReport());
+        }
+
+        private void mnuView_Click(object sender, RoutedEventArgs e)
+        {
+            FillSaveData();
+            winGeometry winPileGeo = GeometryFor("MainWindow");
+            if (winPileGeo != null)
+                ShowNext(winPileGeo);
+        }
+
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (isClosed)
+                AskExit(e);
         }
     }
 }
