@@ -579,15 +579,15 @@ namespace ELMEDEX_Business
             WMOM3 = ELWX + ELWY + WLX - WLY;
             WMOM4 = ELWX + ELWY - WLX - WLY;
             WMOM = System.Math.Abs(WMOM1);
-            if (System.Math.Abs(WMOM2) > System.Math.Abs(WMOM1))
+            if (System.Math.Abs(WMOM2) > System.Math.Abs(WMOM))
             {
                 WMOM = WMOM2;
             }
-            if (System.Math.Abs(WMOM3) > System.Math.Abs(WMOM2))
+            if (System.Math.Abs(WMOM3) > System.Math.Abs(WMOM))
             {
                 WMOM = WMOM3;
             }
-            if (System.Math.Abs(WMOM4) > System.Math.Abs(WMOM3))
+            if (System.Math.Abs(WMOM4) > System.Math.Abs(WMOM))
             {
                 WMOM = WMOM4;
             }
@@ -1641,7 +1641,7 @@ namespace ELMEDEX_Business
 					}
 				}
 
-                if (AXY > D2XY)
+                if (AYI > D2Y)
                 {
                     if (AYI != 0d && !(AYI <= D2Y))
                     {
@@ -2678,8 +2678,9 @@ namespace ELMEDEX_Business
                 {
                     // The moment about X at the column face is the sum of factored pile loads
                     // times their distance beyond the face. Each side is added up on its own and
-                    // the larger governs. Piles at y = 0 count on the positive side.
-                    WMX2 = WMX2 + (Math.Abs(y[ipile]) - ydim / 2d) * pult[ipile];
+                    // the larger governs. Piles at y = 0 count on the positive side; a pile inside
+                    // the column footprint adds nothing.
+                    WMX2 = WMX2 + Math.Max(Math.Abs(y[ipile]) - ydim / 2d, 0d) * pult[ipile];
                     if (ipr == 4d)
                     {
                         ReportResult.Table2_STEELX.Add(new ArrayTable { Column1 = ipile.ToString(), Column2 = y[ipile].ToString(), Column3 = P[ipile].ToString(), Column4 = WMX2.ToString() });
@@ -2687,7 +2688,7 @@ namespace ELMEDEX_Business
                 }
                 else
                 {
-                    WMX1 = WMX1 + (y[ipile] - ydim / 2d) * pult[ipile];
+                    WMX1 = WMX1 + Math.Max(y[ipile] - ydim / 2d, 0d) * pult[ipile];
                     double pFactored = P[ipile] * 1.6;
                     if (ipr == 4d)
                     {
@@ -2719,7 +2720,7 @@ namespace ELMEDEX_Business
             {
                 if (x[ipile] < 0d)
                 {
-                    MYN = MYN + (Math.Abs(x[ipile]) - xdim / 2d) * pult[ipile];
+                    MYN = MYN + Math.Max(Math.Abs(x[ipile]) - xdim / 2d, 0d) * pult[ipile];
                     if (ipr == 4d)
                     {
                         ReportResult.Table1_STEELY.Add(new ArrayTable { Column1 = ipile.ToString(), Column2 = x[ipile].ToString(), Column3 = P[ipile].ToString(), Column4 = MYN.ToString() });
@@ -2727,7 +2728,7 @@ namespace ELMEDEX_Business
                 }
                 else
                 {
-                    MYP = MYP + (x[ipile] - xdim / 2d) * pult[ipile];
+                    MYP = MYP + Math.Max(x[ipile] - xdim / 2d, 0d) * pult[ipile];
                     if (ipr == 4d)
                     {
                         ReportResult.Table1_STEELY.Add(new ArrayTable { Column1 = ipile.ToString(), Column2 = x[ipile].ToString(), Column3 = P[ipile].ToString(), Column4 = MYP.ToString() });
@@ -3252,14 +3253,14 @@ namespace ELMEDEX_Business
                 lenFtX = Converter.ToInt(Math.Floor(TEMP1));
                 lenInX = Converter.ToInt(Math.Floor((TEMP1 - lenFtX) * 12.0d));
                 lenX = lenFtX * 12.0d + lenInX;
-				if (lenX < TEMP1)
+				if (lenX < this.xlen)
 				{
 					lenInX = lenInX + 1;
 				}
                 lenFtY = Converter.ToInt(Math.Floor(TEMP2));
 				lenInY = Converter.ToInt(Math.Floor((TEMP2 - lenFtY) * 12.0d));
                 lenY = lenFtY * 12.0d + lenInY;
-				if (lenY < TEMP2)
+				if (lenY < this.ylen)
 				{
 					lenInY = lenInY + 1;
 				}
@@ -3299,7 +3300,7 @@ namespace ELMEDEX_Business
 				lenFtX = Converter.ToInt(Math.Floor(TEMP1));
 				lenInX = Converter.ToInt(Math.Floor((TEMP1 - lenFtX) * 100.0d));
                 lenX = (lenFtX * 100.0d) + lenInX;
-				if (lenX < TEMP1)
+				if (lenX < TEMP1 * 100.0d)
 				{
 					lenInX = lenInX + 1;
 				}
@@ -3308,7 +3309,7 @@ namespace ELMEDEX_Business
 				lenInY = Converter.ToInt(Math.Floor((TEMP2 - lenFtY) * 100.0d));
                 lenY = (lenFtY * 100.0d) + lenInY;
 
-				if (lenY < TEMP2)
+				if (lenY < TEMP2 * 100.0d)
 				{
 					lenInY = lenInY + 1;
 				}

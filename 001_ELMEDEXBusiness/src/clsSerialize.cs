@@ -135,13 +135,13 @@ namespace ELMEDEX_Business
                 {
                     strBuilder.AppendLine(items.XCordinate + " " + items.YCordinate);
                 }
-                // Marks the end of the pile list before the three load lines.
+                // The three load lines have eight decimals and two spaces between values, as
+                // FillObject reads them; the first, over 40 characters, ends the pile list.
+                strBuilder.AppendFormat("{0}  {1}  {2}  {3}", this.WDeadLoad.ToString("F8"), this.WLiveLoad.ToString("F8"), this.WRoofLiveLoad.ToString("F8"), this.WWindLoad.ToString("F8"));
                 strBuilder.AppendLine();
-                strBuilder.AppendFormat("{0} {1} {2} {3}", this.WDeadLoad.ToString(), this.WLiveLoad.ToString(), this.WRoofLiveLoad.ToString(), this.WWindLoad.ToString());
+                strBuilder.AppendFormat("{0}  {1}  {2}  {3}", this.BXDeadLoad.ToString("F8"), this.BXLiveLoad.ToString("F8"), this.BXRoofLiveLoad.ToString("F8"), this.BXWindLoad.ToString("F8"));
                 strBuilder.AppendLine();
-                strBuilder.AppendFormat("{0} {1} {2} {3}", this.BXDeadLoad.ToString(), this.BXLiveLoad.ToString(), this.BXRoofLiveLoad.ToString(), this.BXWindLoad.ToString());
-                strBuilder.AppendLine();
-                strBuilder.AppendFormat("{0} {1} {2} {3}", this.BYDeadLoad.ToString(), this.BYLiveLoad.ToString(), this.BYRoofLiveLoad.ToString(), this.BYWindLoad.ToString());
+                strBuilder.AppendFormat("{0}  {1}  {2}  {3}", this.BYDeadLoad.ToString("F8"), this.BYLiveLoad.ToString("F8"), this.BYRoofLiveLoad.ToString("F8"), this.BYWindLoad.ToString("F8"));
                 strBuilder.AppendLine();
                 strBuilder.AppendLine(this.WCapacity.ToString());
                 strBuilder.AppendLine(this.PileCap.ToString());
@@ -149,8 +149,7 @@ namespace ELMEDEX_Business
                 strBuilder.AppendLine(this.IsCircular.ToString());
                 strBuilder.AppendLine(this.ConcreteStrength.ToString());
                 strBuilder.AppendLine(this.SteelStrength.ToString());
-                strBuilder.AppendLine(this.XColDimension.ToString());
-                strBuilder.AppendLine(this.YColDimension.ToString());
+                strBuilder.AppendLine(this.XColDimension.ToString() + "  " + this.YColDimension.ToString());
                 strBuilder.AppendLine(this.RebarDistance.ToString());
                 strBuilder.AppendLine(this.EdgeDistance.ToString());
 
@@ -272,8 +271,7 @@ namespace ELMEDEX_Business
 
                 // Pile lines start after the five header lines and run until the first line longer
                 // than 40 characters, so the pile count comes from the file layout, not from
-                // NoPiles. An empty line ends the list only if it is the first line over 40
-                // characters; WriteFile's blank line is kept and parsed as a pile.
+                // NoPiles.
                 list = list.Skip(5).TakeWhile(s => s.Length <= 40).ToList();
 
                 foreach (string line in list)

@@ -94,6 +94,54 @@ namespace ELMEDEXBusiness.Tests
         }
 
         [Fact]
+        public void CapLength_RoundsAFractionUpToTheNextInchOrCentimetre()
+        {
+            // 2 x 18.25 + 2 x 18 = 72.5 in; 2 x 902.5 + 2 x 450 = 2705 mm.
+            var fps = new clsReport().OLDReport(Input("FPS", Square(18.25), 18, 18, 200, 100, 100));
+            Assert.Equal("TOTAL LENGTH ALONG X AXIS = 6 ft.- 1 in.", fps.FinalPileCap[0]);
+            var si = new clsReport().OLDReport(Input("SI", Square(902.5), 500, 450, 900, 450, 450));
+            Assert.Equal("TOTAL LENGTH ALONG Y AXIS = 2 Meters- 71 Cm.", si.FinalPileCap[1]);
+        }
+
+        [Fact]
+        public void Flexure_PileInsideTheColumnAddsNoMoment()
+        {
+            // The centre pile lies under the column, so it adds nothing to the moment at the face.
+            var input = Input("FPS", Square(36).Append(new[] { 0d, 0d }).ToArray(), 18, 18, 500, 200, 200);
+            input.BXDeadLoad = 300;
+            var report = new clsReport().OLDReport(input);
+
+            Assert.EndsWith("BARS ALONG Y AXIS |steel area req.= 9.6592 sq. in., steel ratio = .00179, Mu=1017.6 kip-ft.", report.Flexural);
+        }
+
+        [Fact]
+        public void WindMoment_TakesTheLargestOfTheFourCases()
+        {
+            // Off-centre group: on pile 4 the first wind case (-35.8 kips) is the largest and the
+            // third (-22.5) is larger than the second (-10.8).
+            var input = Input("FPS", new[] { new[] { -24d, -24d }, new[] { 48d, -24d }, new[] { -24d, 48d }, new[] { 48d, 48d } }, 18, 18, 300, 100, 250);
+            input.WWindLoad = 100;
+            input.BXWindLoad = -150;
+            input.BYWindLoad = -80;
+            var report = new clsReport().OLDReport(input);
+
+            Assert.Equal("****  SINGLE PILE SHEAR CHECK |Vc = 1693.91(kips)    Vu = 321.400 (Kips)    Vu/Vc = 0.18", report.ShearValues[4]);
+            Assert.Equal("TOTAL REQUIRED DEPTH INCLUDING 10 INCHES COVER = 66 in.", report.FinalPileCap[2]);
+        }
+
+        [Fact]
+        public void TwoWayShear_SquareGroupUsesTheSameMethodAlongBothAxes()
+        {
+            // Piles 6 in beyond the column faces, within d/2 of them from the first pass.
+            var input = Input("FPS", Square(15), 18, 18, 100, 50, 100);
+            input.PileCap = 24;
+            var report = new clsReport().OLDReport(input);
+
+            Assert.Equal("****  TWO WAY SHEAR - SELROZA (CASE 4) - X-DIR.|Vc = 269.809(kips)    Vu = 211.343 (Kips)    Vu/Vc = 0.78", report.ShearValues[0]);
+            Assert.Equal("****  TWO WAY SHEAR - SELROZA (CASE 4) - Y-DIR.|Vc = 269.809(kips)    Vu = 211.343 (Kips)    Vu/Vc = 0.78", report.ShearValues[2]);
+        }
+
+        [Fact]
         public void IrOne_StopsAfterThePileLoadTable()
         {
             var report = new clsReport().OLDReport(Input("FPS", Square(30), 20, 6, 700, 200, 250, ir: 1));

@@ -80,16 +80,22 @@ namespace ELMEDEXBusiness.Tests
         }
 
         [Fact]
-        public void WriteFile_WritesTheTextLayout()
+        public void WriteFile_WritesTheOldLayoutThatReadFileReadsBack()
         {
             string path = Path.Combine(folder, "cap.txt");
             var input = Input(2);
             input.FileDate = new DateTime(2026, 12, 14);
             input.BXDeadLoad = 5;
+            input.YColDimension = 20;
             input.WriteFile(path);
 
-            Assert.Equal(new[] { "12/14/2026 00:00:00", "FPS", "2", "Cap", "2", "0 0", "1 -1", "", "200 100 0 0", "5 0 0 0", "0 0 0 0",
-                "100", "0", "0", "y", "0", "0", "18", "18", "0", "18" }, File.ReadAllLines(path));
+            Assert.Equal(new[] { "12/14/2026 00:00:00", "FPS", "2", "Cap", "2", "0 0", "1 -1",
+                "200.00000000  100.00000000  0.00000000  0.00000000", "5.00000000  0.00000000  0.00000000  0.00000000", "0.00000000  0.00000000  0.00000000  0.00000000",
+                "100", "0", "0", "y", "0", "0", "18  20", "0", "18" }, File.ReadAllLines(path));
+
+            var loaded = new clsSerialize().ReadFile(path);
+            AssertLoaded(loaded, 2);
+            Assert.Equal(new[] { 100d, 5d, 18d, 20d, 18d }, new[] { loaded.WLiveLoad, loaded.BXDeadLoad, loaded.XColDimension, loaded.YColDimension, loaded.EdgeDistance });
         }
 
         [Fact]
