@@ -222,8 +222,6 @@ namespace SelroZa
         }
         private void mnuAnalysis_Click(object sender, RoutedEventArgs e)
         {
-            // Cleared first so that this.Close() below skips the exit prompt.
-            isClosed = false;
             // The analysis screen checks only column X, column Y and edge distance here.
             if (String.IsNullOrEmpty(txtColumnX.Text) ||
                 String.IsNullOrEmpty(txtColumnY.Text) ||
@@ -232,6 +230,8 @@ namespace SelroZa
                 MessageBox.Show("Required Inputs are not entered to show Analysis screen", "SELROZA Error");
                 return;
             }
+            // Cleared once the inputs pass, so that this.Close() below skips the exit prompt.
+            isClosed = false;
             clsCommon.AnalType = 2;
             winAnalysisReport winAD = null;
             try
@@ -270,7 +270,6 @@ namespace SelroZa
         }
         private void mnuView_Click(object sender, RoutedEventArgs e)
         {
-            isClosed = false;
             winGeometry winPileGeo = new winGeometry();
             try
             {
@@ -278,6 +277,7 @@ namespace SelroZa
                 if (clsCommon.Pile.ListPiles != null)
                     if (clsCommon.Pile.ListPiles.Where(p => p.XCordinate != 0 || p.YCordinate != 0).Any())
                     {
+                        isClosed = false;
                         FillSaveData();
                         winPileGeo.Show();
                         winPileGeo.MyCaller = "windesigninput";

@@ -53,11 +53,8 @@ namespace SelroZa
                 StrokeThickness = 1
             };
 
-            // The axes go into the grid's second row, not into the canvas, so clearing the canvas
-            // keeps them. Each redraw adds another pair of lines on top.
-            Grid.SetRow(line, 1);
-            Grid.SetColumn(line, 0);
-            grdGeometry.Children.Add(line);
+            // The axes go into the canvas, so each redraw clears them with the piles.
+            cvGeometry.Children.Add(line);
             return;
         }
         
@@ -72,10 +69,9 @@ namespace SelroZa
             ellipse.StrokeThickness = 5;
             ellipse.Stroke = _forecolor;
             ellipse.Fill = _forecolor;
-            // The dot is 12 px wide but is offset by only 5 px, so its centre sits 1 px right of
-            // and below the pile point.
-            Canvas.SetTop(ellipse, top - 5);
-            Canvas.SetLeft(ellipse, left - 5);
+            // The dot is offset by half its 12 px size, so it is centred on the pile point.
+            Canvas.SetTop(ellipse, top - ellipse.Height / 2);
+            Canvas.SetLeft(ellipse, left - ellipse.Width / 2);
             cvGeometry.Children.Add(ellipse);
             // y is appended with no separator, so a "Both" label reads "(n)(x,y)".
             string pileNumber = string.Format("{0}{1}", x, y); //show pile number, if radio button is checked 
@@ -135,8 +131,8 @@ namespace SelroZa
             // Half the plot width (475 px) spans twice the largest absolute coordinate, so the
             // farthest pile lands 237.5 px from the axis. Example: a largest coordinate of 3 gives
             // absMax 6 and a ratio of about 79.2 px per unit. If every pile sits at the origin,
-            // absMax stays 0 and the ratio is infinite.
-            double pileScaleRatio = scaledScreenWidth / absMax; // piles x scale
+            // absMax stays 0 and the ratio is 0, so the piles are drawn at the centre.
+            double pileScaleRatio = absMax > 0 ? scaledScreenWidth / absMax : 0; // piles x scale
 
             _forecolor = Brushes.Black;
             DrawLine(new Point(0, centerX), new Point(screenWidth, centerX), _forecolor); // draw x axis
