@@ -217,7 +217,7 @@ namespace ELMEDEX_Business
 
         private void rebarinfo(string unit)
         {
-            bool isfps = (unit.ToUpper().Equals("FPS"))?true:false;
+            bool isfps = unit.ToUpper().Equals("FPS");
 
             NBARN[0] = isfps ? .11 : 100;
             NBARN[1] = isfps ? .2 : 200;
@@ -354,18 +354,14 @@ namespace ELMEDEX_Business
             // zero. Skipping them avoids dividing by zero.
             if (0d != X11)
             {
-                                
-                {
-                    var withBlock = this;
-                    // Splits the moment between piles in proportion to their offset from the group
-                    // centroid: P = M*12*(xi-cgx)/sum((x-cgx)^2). The 12 turns kip-ft into kip-in.
-                    // For example, M = 10 kip-ft with two piles at ±18 in gives X11 = 648, so each
-                    // pile takes 10*12*18/648 = 0.333 kips, with the sign set by its side.
-                    DLY = withBlock.bmydl * 12d * (withBlock.x[i] - withBlock.cgx) / withBlock.X11;
-                    LLY = withBlock.bmyll * 12d * (withBlock.x[i] - withBlock.cgx) / withBlock.X11;
-                    LLYR = withBlock.bmyllr * 12d * (withBlock.x[i] - withBlock.cgx) / withBlock.X11;
-                    WLY = withBlock.bmywl * 12d * (withBlock.x[i] - withBlock.cgx) / withBlock.X11;
-                }
+                // Splits the moment between piles in proportion to their offset from the group
+                // centroid: P = M*12*(xi-cgx)/sum((x-cgx)^2). The 12 turns kip-ft into kip-in.
+                // For example, M = 10 kip-ft with two piles at ±18 in gives X11 = 648, so each
+                // pile takes 10*12*18/648 = 0.333 kips, with the sign set by its side.
+                DLY = bmydl * 12d * (x[i] - cgx) / X11;
+                LLY = bmyll * 12d * (x[i] - cgx) / X11;
+                LLYR = bmyllr * 12d * (x[i] - cgx) / X11;
+                WLY = bmywl * 12d * (x[i] - cgx) / X11;
                 if (ipr == 14)
                 {
                     objPiled.DLY = DLY;
@@ -384,14 +380,10 @@ namespace ELMEDEX_Business
             }
             if (0d != Y11)
             {
-                
-                {
-                    var withBlock = this;
-                    DLX = withBlock.bmxdl * 12d * (withBlock.y[i] - withBlock.cgy) / withBlock.Y11;
-                    LLX = withBlock.bmxll * 12d * (withBlock.y[i] - withBlock.cgy) / withBlock.Y11;
-                    LLXR = withBlock.bmxllr * 12d * (withBlock.y[i] - withBlock.cgy) / withBlock.Y11;
-                    WLX = withBlock.bmxwl * 12d * (withBlock.y[i] - withBlock.cgy) / withBlock.Y11;
-                }
+                DLX = bmxdl * 12d * (y[i] - cgy) / Y11;
+                LLX = bmxll * 12d * (y[i] - cgy) / Y11;
+                LLXR = bmxllr * 12d * (y[i] - cgy) / Y11;
+                WLX = bmxwl * 12d * (y[i] - cgy) / Y11;
                 if (ipr == 14)
                 {
                     objPiled.DLX = DLX;
@@ -427,7 +419,7 @@ namespace ELMEDEX_Business
                 objPiled.ellyr = ellyr;
                 objPiled.ELWY = ELWY;
                 objPiled.AXLOD = AXLOD;
-                objPiled.PILES = Convert.ToDouble(PILES);
+                objPiled.PILES = PILES;
             }
             // p2 to p5 are the full service load with every sign combination of the wind moments,
             // since wind may act in either direction along each axis.
@@ -746,7 +738,7 @@ namespace ELMEDEX_Business
             double toty = 0d;
             int nextPile = 0;
             int lastPile = 0;
-            double clearX = 0d;
+            double clearDistance = 0d;
             int colError = 0;
             double capWeight = 0d;
             double pi = 0d;
@@ -1461,7 +1453,7 @@ namespace ELMEDEX_Business
                 objCenterGravity.Sect90 = "WE ARE AT SECT. 90 AGAIN";
 			}
 
-			clearX = 0D;
+			clearDistance = 0D;
 
             List<ArrayTable> PileCapDimensionxy = new List<ArrayTable>();
 
@@ -1500,12 +1492,12 @@ namespace ELMEDEX_Business
 				}               
                 if (x[ipile] != 0D)
 				{
-					clearX = Math.Abs(x[ipile]) - xdim/2d;
-					if (!(clearX <= 0d))
+					clearDistance = Math.Abs(x[ipile]) - xdim/2d;
+					if (!(clearDistance <= 0d))
 					{
-						if (clearX < WX)
+						if (clearDistance < WX)
 						{
-							WX = clearX;
+							WX = clearDistance;
 						}
 						WX = Math.Abs(WX);
 					}
@@ -1513,12 +1505,12 @@ namespace ELMEDEX_Business
 
 				if (y[ipile] != 0D)
 				{
-					clearX = Math.Abs(y[ipile]) - ydim/2d;
-					if (!(clearX <= 0D))
+					clearDistance = Math.Abs(y[ipile]) - ydim/2d;
+					if (!(clearDistance <= 0D))
 					{
-						if (clearX < WY)
+						if (clearDistance < WY)
 						{
-							WY = clearX;
+							WY = clearDistance;
 						}
                         WY = Math.Abs(WY);
 					}
@@ -1650,11 +1642,11 @@ namespace ELMEDEX_Business
                             ifLY2 = 1d;
                         }
 
-                        if (ipr == 9d && ipr == 9d)
+                        if (ipr == 9d)
                         {
                             ReportResult.ifLXY2.Add(new ArrayTable { Column1 = ipile.ToString(), Column2 = ifLX2.ToString(), Column3 = "" });
                         }
-                        if (ipr == 9d && ipr == 9d)
+                        if (ipr == 9d)
                         {
                             ReportResult.ifLX2ifLY2.Add(new ArrayTable { Column1 = ifLX2.ToString(), Column2 = ifLY2.ToString(), Column3 = "" });
                         }
@@ -3463,8 +3455,8 @@ namespace ELMEDEX_Business
             }
             weight = Converter.TwoDecimal(pcb).ToString();
             volume = Converter.TwoDecimal(volr1).ToString();
-            ReportResult.Totbr = weight.ToString();
-            ReportResult.Volr = volume.ToString();
+            ReportResult.Totbr = weight;
+            ReportResult.Volr = volume;
 		}
         #endregion
 

@@ -94,11 +94,11 @@ namespace ELMEDEX_Business
 
             using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                clsSerialize importen = (clsSerialize)serializer.Deserialize(stream);
+                clsSerialize imported = (clsSerialize)serializer.Deserialize(stream);
                 // ToList forces the lazy Select to run; without it, editColumn would stay false on
                 // every loaded pile, since that field is not saved.
-                importen.ListPiles.Select(p => { p.editColumn = true; return p; }).ToList();
-                return importen;
+                imported.ListPiles.Select(p => { p.editColumn = true; return p; }).ToList();
+                return imported;
             }
 
         }
@@ -113,9 +113,9 @@ namespace ELMEDEX_Business
         {
             System.Runtime.Serialization.IFormatter serializer = new BinaryFormatter();
             serializer.Binder = new PileFileBinder();
-            clsSerialize importen = (clsSerialize)serializer.Deserialize(stream);
-            importen.ListPiles.Select(p => { p.editColumn = true; return p; }).ToList();
-            return importen;
+            clsSerialize imported = (clsSerialize)serializer.Deserialize(stream);
+            imported.ListPiles.Select(p => { p.editColumn = true; return p; }).ToList();
+            return imported;
         }
 
         public void WriteFile(string filePath)
@@ -323,7 +323,7 @@ namespace ELMEDEX_Business
             /// </summary>
             [NonSerialized]
             public bool editColumn;
-            #region Pramitiours
+            #region Coordinates
             public double XCordinate
             {
                 set;
