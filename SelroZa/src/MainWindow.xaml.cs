@@ -151,11 +151,11 @@ namespace SelroZa
 
         private void optUnit_Checked(object sender, RoutedEventArgs e)
         {
-            bool blnUnit = optFPS.IsChecked == true;
-            lblAxialUnit.Content = blnUnit ? "Axial (Kips)" : "Axial (KN)";
-            lblMomentXUnit.Content = blnUnit ? "About X (Kip-ft)" : "About X (KN-m)";
-            lblMomentYUnit.Content = blnUnit ? "About Y (Kip-ft)" : "About Y (KN-m)";
-            lblCapacityUnit.Content = blnUnit ? "Kips" : "KN";
+            bool isFps = optFPS.IsChecked == true;
+            lblAxialUnit.Content = isFps ? "Axial (Kips)" : "Axial (KN)";
+            lblMomentXUnit.Content = isFps ? "About X (Kip-ft)" : "About X (KN-m)";
+            lblMomentYUnit.Content = isFps ? "About Y (Kip-ft)" : "About Y (KN-m)";
+            lblCapacityUnit.Content = isFps ? "Kips" : "KN";
         }
 
         private void optUnit_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)

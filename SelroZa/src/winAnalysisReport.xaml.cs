@@ -38,10 +38,10 @@ namespace SelroZa
         private static string ReportToText(ReportText report)
         {
             clsSerialize input = report.Piles;
-            bool blnUnit = input.SystemOfUnit.ToUpper().Equals("FPS");
-            string length = blnUnit ? "in." : "mm";
-            string load = blnUnit ? "Kips" : "KN";
-            string moment = blnUnit ? "Kip-ft" : "KN-m";
+            bool isFps = input.SystemOfUnit.ToUpper().Equals("FPS");
+            string length = isFps ? "in." : "mm";
+            string load = isFps ? "Kips" : "KN";
+            string moment = isFps ? "Kip-ft" : "KN-m";
             StringBuilder text = new StringBuilder();
             text.AppendLine(clsCommon.CompanyName);
             text.AppendLine(input.Title);
@@ -63,7 +63,7 @@ namespace SelroZa
             {
                 text.AppendLine("MINIMUM PILE CAP DEPTH = " + input.PileCap + " in.");
                 text.AppendLine("PILE DIAMETER = " + input.PileDiameter + " " + length + "    CIRCULAR PILE: " + report.CIRC);
-                text.AppendLine("CONCRETE STRENGTH = " + input.ConcreteStrength + (blnUnit ? " PSI" : " MPa") + "    STEEL YIELD STRENGTH = " + input.SteelStrength + (blnUnit ? " PSI" : " MPa"));
+                text.AppendLine("CONCRETE STRENGTH = " + input.ConcreteStrength + (isFps ? " PSI" : " MPa") + "    STEEL YIELD STRENGTH = " + input.SteelStrength + (isFps ? " PSI" : " MPa"));
                 text.AppendLine("COLUMN DIMENSIONS = " + input.XColDimension + " x " + input.YColDimension + " " + length);
                 text.AppendLine("REBAR COVER = " + input.RebarDistance + " in.    EDGE DISTANCE = " + input.EdgeDistance + " " + length);
             }
@@ -97,9 +97,9 @@ namespace SelroZa
             if (!String.IsNullOrEmpty(report.PU))
                 text.AppendLine("FACTORED COLUMN LOAD PU = " + report.PU + " " + load);
             if (!String.IsNullOrEmpty(report.Volr))
-                text.AppendLine("CONCRETE VOLUME = " + report.Volr + (blnUnit ? " cubic yards" : " cubic meters"));
+                text.AppendLine("CONCRETE VOLUME = " + report.Volr + (isFps ? " cubic yards" : " cubic meters"));
             if (!String.IsNullOrEmpty(report.Totbr))
-                text.AppendLine("REINFORCING STEEL WEIGHT = " + report.Totbr + (blnUnit ? " lbs" : " kg"));
+                text.AppendLine("REINFORCING STEEL WEIGHT = " + report.Totbr + (isFps ? " lbs" : " kg"));
             return text.ToString();
         }
 

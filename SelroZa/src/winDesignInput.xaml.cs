@@ -54,7 +54,7 @@ namespace SelroZa
                 !String.IsNullOrEmpty(txtEdgeDistance.Text) &&
                 !String.IsNullOrEmpty(txtMinDepth.Text) &&
                 !String.IsNullOrEmpty(txtPileDiameter.Text) &&
-                !String.IsNullOrEmpty(txtReberCover.Text) &&
+                !String.IsNullOrEmpty(txtRebarCover.Text) &&
                 !String.IsNullOrEmpty(txtSteelYield.Text))
                 SetMenu(true, System.Windows.Media.Brushes.Black);
             else
@@ -67,23 +67,23 @@ namespace SelroZa
                 serialize = clsCommon.Pile;
                 // Any unit system other than "FPS" (any case) is treated as metric. A null value
                 // throws into the empty catch, which leaves the XAML labels and no defaults.
-                bool blnUnit = serialize.SystemOfUnit.ToUpper().Equals("FPS");
+                bool isFps = serialize.SystemOfUnit.ToUpper().Equals("FPS");
                 if (lblMinDepthUnit != null)
-                    lblMinDepthUnit.Content = blnUnit ? "Inches" : "MM";
+                    lblMinDepthUnit.Content = isFps ? "Inches" : "MM";
                 if (lblPileDiameterUnit != null)
-                    lblPileDiameterUnit.Content = blnUnit ? "Inches" : "MM";
+                    lblPileDiameterUnit.Content = isFps ? "Inches" : "MM";
                 if (lblConcreteUnit != null)
-                    lblConcreteUnit.Content = blnUnit ? "PSI" : "MPa";
+                    lblConcreteUnit.Content = isFps ? "PSI" : "MPa";
                 if (lblSteelYieldUnit != null)
-                    lblSteelYieldUnit.Content = blnUnit ? "PSI" : "MPa";
+                    lblSteelYieldUnit.Content = isFps ? "PSI" : "MPa";
                 if (lblColumnXUnit != null)
-                    lblColumnXUnit.Content = blnUnit ? "Inches" : "MM";
+                    lblColumnXUnit.Content = isFps ? "Inches" : "MM";
                 if (lblColumnYUnit != null)
-                    lblColumnYUnit.Content = blnUnit ? "Inches" : "MM";
-                if (lblReberCoverUnit != null)
-                    lblReberCoverUnit.Content = blnUnit ? "Inches" : "MM";
+                    lblColumnYUnit.Content = isFps ? "Inches" : "MM";
+                if (lblRebarCoverUnit != null)
+                    lblRebarCoverUnit.Content = isFps ? "Inches" : "MM";
                 if (lblEdgeDistanceUnit != null)
-                    lblEdgeDistanceUnit.Content = blnUnit ? "Inches" : "MM";
+                    lblEdgeDistanceUnit.Content = isFps ? "Inches" : "MM";
                 // Circular is set before LoadData, which may switch it to No.
                 optIsCircularYes.IsChecked = true;
                 LoadData();
@@ -92,13 +92,13 @@ namespace SelroZa
                 // 3000 psi is about 20.7 MPa, shown as 21.
                 if (!clsCommon.IsFormComplete && !clsCommon.IsOpen)
                 {
-                    if (blnUnit)
+                    if (isFps)
                     {
                         txtMinDepth.Text = "12";
                         txtPileDiameter.Text = "8";
                         txtConcrete.Text = "3000";
                         txtSteelYield.Text = "60000";
-                        txtReberCover.Text = "10";
+                        txtRebarCover.Text = "10";
                     }
                     else
                     {
@@ -106,7 +106,7 @@ namespace SelroZa
                         txtPileDiameter.Text = "204";
                         txtConcrete.Text = "21";
                         txtSteelYield.Text = "413";
-                        txtReberCover.Text = "250";
+                        txtRebarCover.Text = "250";
                     }
                 }
             }
@@ -151,7 +151,7 @@ namespace SelroZa
                 serialize.EdgeDistance = Converter.ToDouble(txtEdgeDistance.Text);
                 serialize.PileCap = Converter.ToDouble(txtMinDepth.Text);
                 serialize.PileDiameter = Converter.ToDouble(txtPileDiameter.Text);
-                serialize.RebarDistance = Converter.ToDouble(txtReberCover.Text);
+                serialize.RebarDistance = Converter.ToDouble(txtRebarCover.Text);
                 serialize.SteelStrength = Converter.ToDouble(txtSteelYield.Text);
                 // The shape is stored as 'y' or 'n'. LoadData compares in lower case, so 'Y' also
                 // reads as circular.
@@ -178,7 +178,7 @@ namespace SelroZa
                     txtEdgeDistance.Text = serialize.EdgeDistance > 0 ? serialize.EdgeDistance.ToString() : "";
                     txtMinDepth.Text = serialize.PileCap > 0 ? serialize.PileCap.ToString() : "";
                     txtPileDiameter.Text = serialize.PileDiameter > 0 ? serialize.PileDiameter.ToString() : "";
-                    txtReberCover.Text = serialize.RebarDistance > 0 ? serialize.RebarDistance.ToString() : "";
+                    txtRebarCover.Text = serialize.RebarDistance > 0 ? serialize.RebarDistance.ToString() : "";
                     txtSteelYield.Text = serialize.SteelStrength > 0 ? serialize.SteelStrength.ToString() : "";
                     if (serialize.IsCircular.ToString().ToLower().Equals("y"))
                         optIsCircularYes.IsChecked = true;
@@ -253,16 +253,16 @@ namespace SelroZa
         private void mnuAnalysisInput_Click(object sender, RoutedEventArgs e)
         {
             isClosed = false;
-            MainWindow winAIDesignInput = null;
+            MainWindow winAnalysisInput = null;
             try
             {
                 FillSaveData();
-                winAIDesignInput = new MainWindow();
-                winAIDesignInput.Show();
+                winAnalysisInput = new MainWindow();
+                winAnalysisInput.Show();
                 this.Close();
             }
             catch { }
-            finally { winAIDesignInput = null; }
+            finally { winAnalysisInput = null; }
         }
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {

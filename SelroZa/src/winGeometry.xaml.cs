@@ -19,10 +19,10 @@ namespace SelroZa
             Coord,
             Both
         }
-        ShowPile _isShowValue;
+        ShowPile _showPile;
         SolidColorBrush _forecolor;
         bool isClosed = true;
-        int _msgcheck1;
+        int _overstressMessageShown;
         #endregion
 
         #region Constructor
@@ -41,14 +41,14 @@ namespace SelroZa
         #endregion
 
         #region Draw
-        private void DrawLine(Point x, Point y, SolidColorBrush brush)
+        private void DrawLine(Point start, Point end, SolidColorBrush brush)
         {
             Line line = new Line
             {
-                X1 = x.X,
-                Y1 = x.Y,
-                X2 = y.X,
-                Y2 = y.Y,
+                X1 = start.X,
+                Y1 = start.Y,
+                X2 = end.X,
+                Y2 = end.Y,
                 Stroke = brush,
                 StrokeThickness = 1
             };
@@ -61,7 +61,7 @@ namespace SelroZa
         #region DrawEllipse
         
         
-        private void DrawEllipse(double top, double left, string x, string y = "")  //draw pile number
+        private void DrawEllipse(double top, double left, string label, string suffix = "")  //draw pile number
         {
             Ellipse ellipse = new Ellipse();
             ellipse.Height = 4 * 3;
@@ -73,8 +73,8 @@ namespace SelroZa
             Canvas.SetTop(ellipse, top - ellipse.Height / 2);
             Canvas.SetLeft(ellipse, left - ellipse.Width / 2);
             cvGeometry.Children.Add(ellipse);
-            // y is appended with no separator, so a "Both" label reads "(n)(x,y)".
-            string pileNumber = string.Format("{0}{1}", x, y); //show pile number, if radio button is checked 
+            // suffix is appended with no separator, so a "Both" label reads "(n)(x,y)".
+            string pileNumber = string.Format("{0}{1}", label, suffix); //show pile number, if radio button is checked 
             TextBlock txt = new TextBlock
             {
                 Text = pileNumber,
@@ -121,11 +121,10 @@ namespace SelroZa
             absMax *= 2;
             screenWidth = 575;
             screenHeight = 522;
-            // Despite the names, centerY is the horizontal centre (287.5) and centerX the vertical
-            // centre (261). Both are fixed, so the plan does not rescale when the window is
-            // resized.
-            centerY = screenWidth / 2;
-            centerX = screenHeight / 2;
+            // centerX is the horizontal centre (287.5) and centerY the vertical centre (261). Both
+            // are fixed, so the plan does not rescale when the window is resized.
+            centerX = screenWidth / 2;
+            centerY = screenHeight / 2;
 
             scaledScreenWidth = screenWidth - 100;
             // Half the plot width (475 px) spans twice the largest absolute coordinate, so the
@@ -135,21 +134,21 @@ namespace SelroZa
             double pileScaleRatio = absMax > 0 ? scaledScreenWidth / absMax : 0; // piles x scale
 
             _forecolor = Brushes.Black;
-            DrawLine(new Point(0, centerX), new Point(screenWidth, centerX), _forecolor); // draw x axis
-            DrawLine(new Point(centerY, 0), new Point(centerY, screenHeight), _forecolor);
+            DrawLine(new Point(0, centerY), new Point(screenWidth, centerY), _forecolor); // draw x axis
+            DrawLine(new Point(centerX, 0), new Point(centerX, screenHeight), _forecolor);
             int tmppos = 0;
             for (int i = 0; i < pilecount; i++)                //use pile coordinate
             {
                 _forecolor = Brushes.Blue;
                 if (analType > 0)
                 {
-                    //Dynamics
-                    if (clsCommon.Pile.NoPiles * 2 == clsCommon.PilerersTmp.PileLoad.Count) //input file version distinctuality
+                    // With both load tables (without, then with the cap weight), the flags of the
+                    // second are used.
+                    if (clsCommon.Pile.NoPiles * 2 == clsCommon.PilerersTmp.PileLoad.Count)
                         tmppos = pilecount + i;
                     else
                         tmppos = i;
 
-                    //In some serialized,will have compute error,fixed issue
                     string tmpLoad = "0";
                     // A missing entry leaves tmpLoad at "0", so the pile is drawn as not
                     // overstressed rather than stopping the drawing.
@@ -167,12 +166,12 @@ namespace SelroZa
                         _forecolor = Brushes.Red;
                         if (analType > 0)
                         {
-                            // _msgcheck1 is never reset, so the warning shows at most once per
-                            // window, even though each label option redraws the plan.
-                            if (_msgcheck1 == 0)
+                            // _overstressMessageShown is never reset, so the warning shows at most
+                            // once per window, even though each label option redraws the plan.
+                            if (_overstressMessageShown == 0)
                             {
                                 MessageBox.Show("Any Piles indicated in Red are overstressed.", "SELROZA Message");
-                                _msgcheck1 = 1;
+                                _overstressMessageShown = 1;
                             }
                         }
                     }
@@ -182,23 +181,23 @@ namespace SelroZa
                 double tmpX = Math.Abs(piletmpx[i]) * pileScaleRatio;
                 double tmpY = Math.Abs(piletmpy[i]) * pileScaleRatio;
                 if (piletmpx[i] >= 0)
-                    pileX = centerY + tmpX;
+                    pileX = centerX + tmpX;
                 if (piletmpx[i] < 0)
-                    pileX = centerY - tmpX;
+                    pileX = centerX - tmpX;
                 // Screen Y grows downward, so positive plan Y is drawn above the horizontal axis
                 // and negative Y below it.
                 if (piletmpy[i] > 0)
-                    pileY = centerX - tmpY;
+                    pileY = centerY - tmpY;
                 if (piletmpy[i] == 0)
-                    pileY = centerX - tmpY;
+                    pileY = centerY - tmpY;
                 if (piletmpy[i] < 0)
-                    pileY = centerX + tmpY;
+                    pileY = centerY + tmpY;
 
-                if (_isShowValue == ShowPile.Value) //Show pile value
+                if (_showPile == ShowPile.Value) //Show pile value
                     DrawEllipse(pileY, pileX, (i + 1).ToString());
-                else if (_isShowValue == ShowPile.Coord) // Show pile coordinate
+                else if (_showPile == ShowPile.Coord) // Show pile coordinate
                     DrawEllipse(pileY, pileX, piletmpx[i] + "," + piletmpy[i]);
-                else if (_isShowValue == ShowPile.Both) //Show pile value and coordinate
+                else if (_showPile == ShowPile.Both) //Show pile value and coordinate
                     DrawEllipse(pileY, pileX, string.Format("({0})", (i + 1)), string.Format("({0})", (piletmpx[i] + "," + piletmpy[i])));
                 // The next pile starts from blue again, so this colour is always overwritten
                 // before it is used.
@@ -278,9 +277,8 @@ namespace SelroZa
             mnuValue.IsChecked = true;
             mnuCoordinates.IsChecked = false;
             mnuShowBoth.IsChecked = false;
-            _isShowValue = ShowPile.Value;
-            // Only the canvas is cleared, so the pile dots and labels are rebuilt while the axes
-            // in the grid persist.
+            _showPile = ShowPile.Value;
+            // Clearing the canvas removes the axes, dots and labels; DrawGeometry draws them again.
             cvGeometry.Children.Clear();
             DrawGeometry();
         }
@@ -290,7 +288,7 @@ namespace SelroZa
             mnuCoordinates.IsChecked = true;
             mnuValue.IsChecked = false;
             mnuShowBoth.IsChecked = false;
-            _isShowValue = ShowPile.Coord;
+            _showPile = ShowPile.Coord;
             cvGeometry.Children.Clear();
             DrawGeometry();
         }
@@ -303,7 +301,7 @@ namespace SelroZa
             mnuShowBoth.IsChecked = true;
             mnuValue.IsChecked = false;
             mnuCoordinates.IsChecked = false;
-            _isShowValue = ShowPile.Both;
+            _showPile = ShowPile.Both;
             cvGeometry.Children.Clear();
             DrawGeometry();
         }
